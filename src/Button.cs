@@ -64,8 +64,9 @@ public class Button : MonoBehaviour
                 green = true;
                 if (cutscene)
                 {
-                    // Cutscene.Make guards itself, so clicking again does not replay the sequence.
-                    cutsceneObject.GetComponent<Cutscene>().Make();
+                    // Make, of Cutscene or CutsceneThird, guards itself, so clicking again does not
+                    // replay the sequence.
+                    cutsceneObject.SendMessage("Make");
                 }
             }
         }

@@ -26,10 +26,9 @@ public class Cutscene : MonoBehaviour
 
     public void Make()
     {
-        // done is only set when the coroutine ends, so a second Make during the wait starts the
-        // sequence again.
         if (!done)
         {
+            done = true;
             // Levels on the x axis skip the rise and reveal two levels, one of them on the minus-x
             // side.
             if (levelgen2.GetComponent<LevelGenerator>().xaxis)
@@ -56,7 +55,6 @@ public class Cutscene : MonoBehaviour
         }
         levelgen2.GetComponent<LevelGenerator>().makeVisibleMoving();
         levelgen1.GetComponent<LevelGenerator>().deleteLevel();
-        done = true;
 
     }
 
@@ -71,7 +69,6 @@ public class Cutscene : MonoBehaviour
         levelgen2.GetComponent<LevelGenerator>().makeVisibleInteract();
         levelgen3.GetComponent<LevelGenerator>().makeVisibleInteractMinX();
         levelgen1.GetComponent<LevelGenerator>().deleteLevel();
-        done = true;
 
     }
 }

@@ -24,11 +24,9 @@ public class CutsceneThird : MonoBehaviour
 
     public void Make()
     {
-        // done is only set once the wait ends, so repeated calls within that second start more
-        // coroutines.
         if (!done)
         {
-       
+            done = true;
             StartCoroutine(Wait());
         
 
@@ -46,7 +44,6 @@ public class CutsceneThird : MonoBehaviour
         }
         levelgen2.GetComponent<LevelGenerator>().makeVisibleInteract();
         levelgen1.GetComponent<LevelGenerator>().deleteLevel();
-        done = true;
 
     }
 

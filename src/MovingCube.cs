@@ -151,14 +151,14 @@ public class MovingCube : MonoBehaviour
         else
             cubeTransform.position = cubeTransform.position + new Vector3(0,up,0);
 
-        // ups counts total raise so MoveDown can undo it; stable cubes also keep it in arrayPos.z.
+        // ups counts total raise so MoveDown can undo it; stable cubes also move arrayPos.z with it.
         ups += up;
         if (unstable)
         {
             doCor = true;
         }
         else
-            arrayPos.z = ups;
+            arrayPos.z += up;
     }
 
     public void MoveDown()

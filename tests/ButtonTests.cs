@@ -57,4 +57,28 @@ public class ButtonTests : SceneTest
         Run(1);
         Assert.NotNull(next.levelArray[1, 0, 0]);
     }
+
+    [Fact]
+    public void DoorsStayRedAndShutUntilTurnedGreen()
+    {
+        OpenDoors doors = Doors();
+        var trigger = new GameObject("DoorTrigger");
+        Doors entrance = trigger.AddComponent<Doors>();
+        entrance.mydoors = doors.gameObject;
+        entrance.doorAnim = trigger.AddComponent<Animator>();
+        Collider body = player.GetComponent<Collider>();
+        Host.Frame(0.1f);
+
+        Assert.Same(red, doors.GetComponent<Renderer>().materials[2]);
+        trigger.SendMessage("OnTriggerEnter", body);
+        trigger.SendMessage("OnTriggerExit", body);
+        Assert.Empty(entrance.doorAnim.triggers);
+
+        doors.changeMatToGreen();
+        Host.Frame(0.1f);
+        Assert.Same(green, doors.GetComponent<Renderer>().materials[2]);
+        trigger.SendMessage("OnTriggerEnter", body);
+        trigger.SendMessage("OnTriggerExit", body);
+        Assert.Equal(new[] { "open", "close" }, entrance.doorAnim.triggers);
+    }
 }

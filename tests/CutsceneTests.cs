@@ -99,4 +99,23 @@ public class CutsceneTests : SceneTest
         Run(1);
         Assert.Same(revealed, two.levelArray[1, 0, 0]);
     }
+
+    [Fact]
+    public void AFloorPieceStartsUnseenAndFadesInAtItsSpeed()
+    {
+        Host.Frame(0.1f);
+        Renderer renderer = floor.GetComponent<Renderer>();
+        Assert.False(renderer.enabled || floor.GetComponent<Collider>().enabled);
+        Assert.Equal(0, renderer.material.color.a);
+
+        floor.GetComponent<Invisible>().fadeInObject();
+        Assert.True(renderer.enabled && floor.GetComponent<Collider>().enabled);
+        Run(0.5f);
+        Assert.Equal(0.6f, renderer.material.color.a, 0.001f);
+        Run(1);
+        Assert.InRange(renderer.material.color.a, 1, 1.1f);
+        float end = renderer.material.color.a;
+        Run(1);
+        Assert.Equal(end, renderer.material.color.a);
+    }
 }

@@ -24,4 +24,17 @@ public class LevelTests : SceneTest
         At(new Vector3(10, 20, 31), cells[0, 1, 0]);
         At(new Vector3(7, 21, 30), cells[3, 0, 1]);
     }
+
+    [Theory]
+    [InlineData("section3.1", -1, -1, 0)]
+    [InlineData("section3.2", -1, 0, 1)]
+    [InlineData("section3.4", -1, 0, -1)]
+    [InlineData("section3.6", 1, 0, 1)]
+    public void NamedLevelsPlaceCubesByTheirOwnMappings(string name, float x, float y, float z)
+    {
+        LevelGenerator level = Level(name, null, "00/00", "01/00");
+        Host.Frame(0.1f);
+
+        At(new Vector3(x, y, z), level.levelArray[1, 0, 1]);
+    }
 }

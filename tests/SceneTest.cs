@@ -41,6 +41,8 @@ public abstract class SceneTest
         Assert.True(expected == block.transform.position, $"{block} at {block.transform.position}, expected {expected}");
     }
 
+    protected static Vector3 Spawn() => new Vector3(PlayerPrefs.GetFloat("x"), PlayerPrefs.GetFloat("y"), PlayerPrefs.GetFloat("z"));
+
     protected static void Set(object target, string field, object value)
     {
         Field(target, field).SetValue(target, value);

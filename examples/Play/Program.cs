@@ -17,12 +17,13 @@ public static class Program
         Host.Frame(Section.Step);
         foreach (string arg in args.Skip(1))
         {
-            int[] cell = arg.TrimStart('-').Split(',').Select(int.Parse).ToArray();
+            string cellText = arg.TrimStart('-');
+            int[] cell = cellText.Split(',').Select(int.Parse).ToArray();
             GameObject target = level.levelArray[cell[0], cell[1], cell[2]];
             Section.Click(player, target, arg.StartsWith("-") ? 1 : 0);
             Cube cube = target.GetComponent<Cube>();
             string moving = string.Join(" ", level.levelArray.Cast<GameObject>().Where(g => g != null && g.GetComponent<MovingCube>() != null).Select(g => g.transform.position));
-            Console.WriteLine("cell " + arg.TrimStart('-') + ": marked " + (cube != null && cube.GetClicked()) + "; moving cubes at " + moving);
+            Console.WriteLine("cell " + cellText + ": marked " + (cube != null && cube.GetClicked()) + "; moving cubes at " + moving);
         }
     }
 }

@@ -101,10 +101,10 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit { distance = maxDistance };
+            float[] along = { ray.direction.x, ray.direction.y, ray.direction.z };
             foreach (Collider collider in Colliders())
             {
                 float[] from = Offset(ray.origin, collider.transform.position);
-                float[] along = { ray.direction.x, ray.direction.y, ray.direction.z };
                 float near = 0;
                 float far = float.MaxValue;
                 for (int i = 0; i < 3; i++)

@@ -374,7 +374,7 @@ public class LevelGenerator : MonoBehaviour {
     /// Cube, or GetComponent dereferences null.
     /// </summary>
     public void Unmarked(int x, int z, int y) {
-		if (markedCubes.Contains(new Vector3(x, y, z)) && !found) {
+		if (markedCubes.Contains(new Vector3(x, y, z)) && found) {
 			markedCubes.Remove(new Vector3(x, y, z));
 			print("remove");
 			if (marked != 0) {

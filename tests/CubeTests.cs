@@ -74,6 +74,21 @@ public class CubeTests : SceneTest
     }
 
     [Fact]
+    public void AMarkTakenBackBeforeItsPairIsMadeNoLongerCounts()
+    {
+        Build("111/111/111", "100/000/201", "100/000/001");
+        GameObject moving = level.levelArray[0, 2, 1];
+
+        Click(0, 0, 0, 2);
+        Click(1, 0, 0, 2);
+        Click(0, 2, 2, 2);
+        At(new Vector3(0, 1, 2), moving);
+        Assert.False(Red(0, 0, 2));
+        Click(0, 0, 0, 2);
+        At(new Vector3(0, 2, 2), moving);
+    }
+
+    [Fact]
     public void ALiftAlreadyUpIsReclaimedByMarksAboveIt()
     {
         Build("111/111/111", "100/000/201", "100/000/001", "100/000/001");

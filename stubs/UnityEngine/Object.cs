@@ -146,7 +146,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return GameObject.ActiveComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
     }
 
@@ -170,6 +170,11 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
 
         internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+        /// <summary>
+        /// The components of type T on the scene's active objects, in scene order.
+        /// </summary>
+        internal static IEnumerable<T> ActiveComponents<T>() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>());
 
         public void SetActive(bool value)
         {

@@ -67,7 +67,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main => GameObject.scene.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => GameObject.ActiveComponents<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera"));
 
         /// <summary>
         /// The cursor is locked at the centre, so the ray runs from the camera along its forward.
@@ -152,6 +152,6 @@ namespace UnityEngine
 
         static float[] Offset(Vector3 point, Vector3 centre) => new[] { point.x - centre.x, point.y - centre.y, point.z - centre.z };
 
-        static IEnumerable<Collider> Colliders() => GameObject.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled);
+        static IEnumerable<Collider> Colliders() => GameObject.ActiveComponents<Collider>().Where(c => c.enabled);
     }
 }

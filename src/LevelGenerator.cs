@@ -463,6 +463,7 @@ public class LevelGenerator : MonoBehaviour {
 					}
 					else break;
 				} 
+				else if (levelArray[((int)one.x), ((int)two.y), i] != null) break;
 			}
 			if (tmp) {
 				print((int)one.x + (int)two.y + (int)one.z);
@@ -558,6 +559,7 @@ public class LevelGenerator : MonoBehaviour {
 					}
 					else break;
 				}
+				else if (levelArray[((int)two.x), ((int)one.y), i] != null) break;
 			}
 			if (tmp) {
 				bool tmp3 = true;

@@ -114,6 +114,12 @@ public class CubeTests : SceneTest
         Click(0, 2, 1, 1);
         At(new Vector3(0, 0, 1), moving);
 
+        Build("112/111/211", "101/000/101", "100/000/001");
+        Click(0, 0, 0, 2);
+        Click(0, 2, 2, 2);
+        At(new Vector3(0, 0, 2), level.levelArray[0, 2, 0]);
+        At(new Vector3(-2, 0, 0), level.levelArray[2, 0, 0]);
+
         Build("00/20", "10/01");
         moving = level.levelArray[0, 1, 0];
         moving.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());

@@ -12,6 +12,7 @@ public class OpenDoors : MonoBehaviour
     public Material redMat;
 
     public bool canOpen;
+    private bool isRed;
 
     void Start()
     {
@@ -21,9 +22,9 @@ public class OpenDoors : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Red is forced each frame while canOpen is false, so the door stays red until
-        // changeMatToGreen is called.
-        if(!canOpen)
+        // Red is set once while canOpen is false, so the door stays red until changeMatToGreen is
+        // called.
+        if(!canOpen && !isRed)
         {
             changeMatToRed();
         }
@@ -32,6 +33,7 @@ public class OpenDoors : MonoBehaviour
     public void changeMatToGreen()
     {
         canOpen = true;
+        isRed = false;
         // Renderer.materials returns a copy; the array must be assigned back for the change to
         // show.
         Material[] materials = renderer.materials;
@@ -42,6 +44,7 @@ public class OpenDoors : MonoBehaviour
     public void changeMatToRed()
     {
         canOpen = false;
+        isRed = true;
         Material[] materials = renderer.materials;
         materials[index] = redMat;
         renderer.materials = materials;

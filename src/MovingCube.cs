@@ -35,6 +35,8 @@ public class MovingCube : MonoBehaviour
 
     private bool doCor = false;
 
+    private Coroutine sink;
+
     public GameObject childTrigger;
 
     // Start is called before the first frame update
@@ -58,7 +60,10 @@ public class MovingCube : MonoBehaviour
         // UnstableDown begins on the next frame.
         if (doCor)
         {
-            StartCoroutine(UnstableDown());
+            // A new lift restarts the sink, so only one runs at a time.
+            if (sink != null)
+                StopCoroutine(sink);
+            sink = StartCoroutine(UnstableDown());
             doCor = false;
         }
     }

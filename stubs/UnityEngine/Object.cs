@@ -305,6 +305,11 @@ namespace UnityEngine
             coroutine.Step();
             return coroutine;
         }
+
+        public void StopCoroutine(Coroutine coroutine)
+        {
+            coroutine.done = true;
+        }
     }
 
     /// <summary>

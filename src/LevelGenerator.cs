@@ -52,14 +52,14 @@ public class LevelGenerator : MonoBehaviour {
         // The header is read by fixed character positions: characters 0-1, 4-5 and 8-9 must each
         // hold a two-digit number, for example "05, 03, 04" gives width 5, height 3 and rows 4. A
         // one-digit value without a leading zero makes int.Parse throw.
-        string hozj = "" + levelText.text[0] + levelText.text[1];
-        width = int.Parse(hozj);
+        string widthText = "" + levelText.text[0] + levelText.text[1];
+        width = int.Parse(widthText);
 
-        string hozk = "" + levelText.text[4] + levelText.text[5];
-        height = int.Parse(hozk);
+        string heightText = "" + levelText.text[4] + levelText.text[5];
+        height = int.Parse(heightText);
 
-        string hozl = "" + levelText.text[8] + levelText.text[9];
-        rows = int.Parse(hozl);
+        string rowsText = "" + levelText.text[8] + levelText.text[9];
+        rows = int.Parse(rowsText);
 		
 		levelArray = new GameObject[width, height, rows];
 

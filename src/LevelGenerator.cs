@@ -105,9 +105,7 @@ public class LevelGenerator : MonoBehaviour {
 	/// digit, or int.Parse throws.
 	/// </summary>
 	public void PlaceCubeZ(char symbol, int xPosition, int yPosition, int zPosition) {
-		int tmp = int.Parse(symbol.ToString());
-
-		switch(tmp) {
+		switch(int.Parse(symbol.ToString())) {
 			case 1:
 				levelArray[xPosition, yPosition, zPosition] = Instantiate(interactingPrefab, new Vector3(startPosition.x - xPosition, startPosition.y - zPosition, startPosition.z + yPosition), Quaternion.identity);
 				levelArray[xPosition, yPosition, zPosition].GetComponent<Cube>().Setup(this, xPosition, yPosition, zPosition);
@@ -129,9 +127,7 @@ public class LevelGenerator : MonoBehaviour {
 	/// cube, which makeVisibleInteract builds later with this same mapping.
 	/// </summary>
 	public void PlaceCubeX(char symbol, int xPosition, int yPosition, int zPosition) {
-		int tmp = int.Parse(symbol.ToString());
-
-		switch(tmp) {
+		switch(int.Parse(symbol.ToString())) {
 			case 1:
 				levelArray[xPosition, yPosition, zPosition] = Instantiate(interactingPrefab, new Vector3(startPosition.x + zPosition, startPosition.y - yPosition, startPosition.z + xPosition), Quaternion.identity);
 				levelArray[xPosition, yPosition, zPosition].GetComponent<Cube>().Setup(this, xPosition, yPosition, zPosition);
@@ -142,8 +138,7 @@ public class LevelGenerator : MonoBehaviour {
 				movingcubes.Add(levelArray[xPosition, yPosition, zPosition]);
 				break;
 			case 8:
-                Vector3 tmp1 = new Vector3(xPosition, yPosition, zPosition);
-				invisibleinteract.Add(tmp1);
+				invisibleinteract.Add(new Vector3(xPosition, yPosition, zPosition));
 				levelArray[xPosition, yPosition, zPosition] = null;
 				break;
 			case 5:
@@ -163,9 +158,7 @@ public class LevelGenerator : MonoBehaviour {
     /// type 8 must be revealed with makeVisibleInteractMinX so the positions match.
     /// </summary>
     public void PlaceCubeMinX(char symbol, int xPosition, int yPosition, int zPosition) {
-        int tmp = int.Parse(symbol.ToString());
-
-        switch (tmp) {
+        switch(int.Parse(symbol.ToString())) {
             case 1:
                 levelArray[xPosition, yPosition, zPosition] = Instantiate(interactingPrefab, new Vector3(startPosition.x - zPosition, startPosition.y - yPosition, startPosition.z - xPosition), Quaternion.identity);
                 levelArray[xPosition, yPosition, zPosition].GetComponent<Cube>().Setup(this, xPosition, yPosition, zPosition);
@@ -181,8 +174,7 @@ public class LevelGenerator : MonoBehaviour {
 				elevatorcubes.Add(levelArray[xPosition, yPosition, zPosition]);
 				break;
             case 8:
-                Vector3 tmp1 = new Vector3(xPosition, yPosition, zPosition);
-                invisibleinteract.Add(tmp1);
+                invisibleinteract.Add(new Vector3(xPosition, yPosition, zPosition));
                 levelArray[xPosition, yPosition, zPosition] = null;
                 break;
             default:
@@ -191,9 +183,7 @@ public class LevelGenerator : MonoBehaviour {
         }
     }
 	public void PlaceCubeT(char symbol, int xPosition, int yPosition, int zPosition) {
-		int tmp = int.Parse(symbol.ToString());
-
-		switch(tmp) {
+		switch(int.Parse(symbol.ToString())) {
 			case 1:
 				levelArray[xPosition, yPosition, zPosition] = Instantiate(interactingPrefab, new Vector3(startPosition.x - xPosition, startPosition.y - yPosition, startPosition.z + zPosition), Quaternion.identity);
 				levelArray[xPosition, yPosition, zPosition].GetComponent<Cube>().Setup(this, xPosition, yPosition, zPosition);
@@ -213,9 +203,7 @@ public class LevelGenerator : MonoBehaviour {
 	/// moving, unstable and elevator cubes, which makeVisibleMoving builds later with this mapping.
 	/// </summary>
 	public void PlaceCube(char symbol, int xPosition, int yPosition, int zPosition) {
-		int tmp = int.Parse(symbol.ToString());
-
-		switch(tmp) {
+		switch(int.Parse(symbol.ToString())) {
 			case 1:
 				levelArray[xPosition, yPosition, zPosition] = Instantiate(interactingPrefab, new Vector3(startPosition.x - xPosition, startPosition.y + zPosition, startPosition.z + yPosition), Quaternion.identity);
 				levelArray[xPosition, yPosition, zPosition].GetComponent<Cube>().Setup(this, xPosition, yPosition, zPosition);
@@ -226,8 +214,7 @@ public class LevelGenerator : MonoBehaviour {
 				movingcubes.Add(levelArray[xPosition, yPosition, zPosition]);
 				break;
 			case 3:
-                Vector3 tmp1 = new Vector3(xPosition, yPosition, zPosition);
-				invisible.Add(tmp1);
+				invisible.Add(new Vector3(xPosition, yPosition, zPosition));
 				levelArray[xPosition, yPosition, zPosition] = null;
 				break;
 			case 4:
@@ -243,13 +230,11 @@ public class LevelGenerator : MonoBehaviour {
 				elevatorcubes.Add(levelArray[xPosition, yPosition, zPosition]);
 				break;
             case 6:
-                Vector3 tmp2 = new Vector3(xPosition, yPosition, zPosition);
-                invisibleunstable.Add(tmp2);
+                invisibleunstable.Add(new Vector3(xPosition, yPosition, zPosition));
                 levelArray[xPosition, yPosition, zPosition] = null;
                 break;
 			case 7:
-				Vector3 tmp3 = new Vector3(xPosition, yPosition, zPosition);
-				invisibleelevator.Add(tmp3);
+				invisibleelevator.Add(new Vector3(xPosition, yPosition, zPosition));
 				levelArray[xPosition, yPosition, zPosition] = null;
 				break;
 			default:

@@ -314,12 +314,12 @@ public class LevelGenerator : MonoBehaviour {
     /// </summary>
     public bool canClick(Vector3 pos) {
         bool ground = player.GetComponent<FirstPersonController>().grounded();
-        float tmp = Vector3.Distance(pos, player.GetComponent<FirstPersonController>().position());
-        if (tmp < 2.0f && ground) {
-            print("click is done with distance " + tmp);
+        float distance = Vector3.Distance(pos, player.GetComponent<FirstPersonController>().position());
+        if (distance < 2.0f && ground) {
+            print("click is done with distance " + distance);
             return true;
         }
-        print("click is not done with distance " + tmp);
+        print("click is not done with distance " + distance);
         return false;
     }
 
@@ -367,9 +367,9 @@ public class LevelGenerator : MonoBehaviour {
 			}
 			found = false;
 		}
-		List<Vector3> tmp = levelArray[x, y, z].GetComponent<Cube>().getHolded();
-		if (tmp != null) {
-			foreach(Vector3 pos in tmp) {
+		List<Vector3> held = levelArray[x, y, z].GetComponent<Cube>().getHolded();
+		if (held != null) {
+			foreach(Vector3 pos in held) {
 				// Each held position is searched upward in layer index until the first occupied
 				// cell is found. That cell is assumed to be the raised MovingCube, and only that
 				// one is lowered.
@@ -383,8 +383,8 @@ public class LevelGenerator : MonoBehaviour {
 						// After MoveDown the cube reports its new arrayPos, and the grid is
 						// updated to match. The write to the new cell must happen before the old
 						// cell is cleared.
-						Vector3 tmp1 = levelArray[((int)pos.x), ((int)pos.y), k].GetComponent<MovingCube>().arrayPos;
-						levelArray[((int)tmp1.x), ((int)tmp1.y), ((int)tmp1.z)] = levelArray[((int)pos.x), ((int)pos.y), k];
+						Vector3 arrayPos = levelArray[((int)pos.x), ((int)pos.y), k].GetComponent<MovingCube>().arrayPos;
+						levelArray[((int)arrayPos.x), ((int)arrayPos.y), ((int)arrayPos.z)] = levelArray[((int)pos.x), ((int)pos.y), k];
 						levelArray[((int)pos.x), ((int)pos.y), k] = null;
 						break;
 					}
@@ -398,9 +398,9 @@ public class LevelGenerator : MonoBehaviour {
 	/// used when an already-raised cube is claimed by a new pair.
 	/// </summary>
 	public void justUnmark(int x, int z, int y) {
-		List<Vector3> tmp = levelArray[x, y, z].GetComponent<Cube>().getHolded();
-		if (tmp != null) {
-			foreach (Vector3 pos in tmp) {
+		List<Vector3> held = levelArray[x, y, z].GetComponent<Cube>().getHolded();
+		if (held != null) {
+			foreach (Vector3 pos in held) {
 				for (int k = (int)pos.z; k < rows; k++) {
 					if (levelArray[((int)pos.x), ((int)pos.y), k] != null) {
 						foreach (Vector3 vec in levelArray[((int)pos.x), ((int)pos.y), k].GetComponent<MovingCube>().getMarked()) {

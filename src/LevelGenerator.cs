@@ -425,21 +425,21 @@ public class LevelGenerator : MonoBehaviour {
 		print("control moving");
 		found = false;
 		if (one.z == two.z && one.x != two.x && one.y != two.y) {
-			int tmp1 = 0;
-			bool tmp = false;
+			int rise = 0;
+			bool liftable = false;
 			int k = 0;
 			// This scans down from the layer below the marks to the first occupied cell. The
 			// search stops there even when that cell is not a MovingCube, and a player standing on
 			// the cube cancels the move and resets the colours.
 			for(int i = (int)one.z - 1; i>=0;i--) {
-				tmp = levelArray[((int)one.x), ((int)two.y), i] != null && levelArray[((int)one.x), ((int)two.y), i].GetComponent<MovingCube>();
-				if (tmp) {
-					// tmp1 is the number of layers to rise. For example, marks on layer 4 and a
-					// cube found at layer 1 give tmp1 = 3.
-					tmp1 = ((int)one.z - i);
+				liftable = levelArray[((int)one.x), ((int)two.y), i] != null && levelArray[((int)one.x), ((int)two.y), i].GetComponent<MovingCube>();
+				if (liftable) {
+					// rise is the number of layers to lift. For example, marks on layer 4 and a
+					// cube found at layer 1 give rise = 3.
+					rise = ((int)one.z - i);
 					k = i;
 					if (levelArray[((int)one.x), ((int)two.y), i].GetComponent<MovingCube>().Playeroncube()) {
-                        tmp = false;
+                        liftable = false;
 						foreach(Vector3 pos in markedCubes) {
 							levelArray[((int)pos.x), ((int)pos.y), ((int)pos.z)].GetComponent<Cube>().DefaultColor();
 						}
@@ -450,15 +450,15 @@ public class LevelGenerator : MonoBehaviour {
 				} 
 				else if (levelArray[((int)one.x), ((int)two.y), i] != null) break;
 			}
-			if (tmp) {
+			if (liftable) {
 				print((int)one.x + (int)two.y + (int)one.z);
-				bool tmp3 = true;
+				bool pathClear = true;
 				// The straight run between the two marks, bent at the corner, must be empty at the
 				// marks' layer. Any cube in between blocks the lift.
 				if(one.x > two.x) {
 					for(int i = (int)two.x+1; i < (int)one.x; i++) {
 						if(levelArray[i,(int)two.y,(int)one.z]!=null) {
-							tmp3 = false;
+							pathClear = false;
 							print(new Vector3(i, (int)two.y, (int)one.z));
 							break;
 						}
@@ -467,7 +467,7 @@ public class LevelGenerator : MonoBehaviour {
 				else {
 					for (int i = (int)one.x+1; i < (int)two.x; i++) {
 						if (levelArray[i, (int)two.y, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							print(new Vector3(i, (int)two.y, (int)one.z));
 							break;
 						}
@@ -476,7 +476,7 @@ public class LevelGenerator : MonoBehaviour {
 				if (one.y > two.y) {
 					for (int i = (int)two.y + 1; i < (int)one.y; i++) {
 						if (levelArray[(int)one.x, i, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							print(new Vector3((int)one.x, i, (int)one.z));
 							break;
 						}
@@ -485,18 +485,18 @@ public class LevelGenerator : MonoBehaviour {
 				else {
 					for (int i = (int)one.y + 1; i < (int)two.y; i++) {
 						if (levelArray[(int)one.x, i, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							print(new Vector3((int)one.x, i, (int)one.z));
 							break;
 						}
 					}
 				}
-				if (tmp3) {
+				if (pathClear) {
 					// A cube already raised (get_up is not 0) first drops the marks of its
 					// previous pair, using the first marked position in (x, z, y) order.
 					if (levelArray[((int)one.x), ((int)two.y), k].GetComponent<MovingCube>().get_up()!=0) {
-						List<Vector3> tmp2 = levelArray[((int)one.x), ((int)two.y), k].GetComponent<MovingCube>().getMarked();
-                        justUnmark((int)tmp2[0].x, (int)tmp2[0].z, (int)tmp2[0].y);
+						List<Vector3> previousMarks = levelArray[((int)one.x), ((int)two.y), k].GetComponent<MovingCube>().getMarked();
+                        justUnmark((int)previousMarks[0].x, (int)previousMarks[0].z, (int)previousMarks[0].y);
                     }
 					levelArray[((int)one.x), ((int)one.y), ((int)one.z)].GetComponent<Cube>().addHolded(new Vector3(one.x, two.y, one.z));
 					levelArray[((int)two.x), ((int)two.y), ((int)two.z)].GetComponent<Cube>().addHolded(new Vector3(one.x, two.y, one.z));
@@ -516,7 +516,7 @@ public class LevelGenerator : MonoBehaviour {
 							levelArray[((int)one.x), ((int)two.y), k].GetComponent<MovingCube>().addMarked(new Vector3(two.x, two.y, i));
 						}
 					}
-					levelArray[((int)one.x), ((int)two.y), k].GetComponent<MovingCube>().MoveUp(tmp1);
+					levelArray[((int)one.x), ((int)two.y), k].GetComponent<MovingCube>().MoveUp(rise);
 					// The raised cube now occupies the marks' layer in the grid, and its old cell
 					// is cleared.
 					levelArray[((int)one.x), ((int)two.y), ((int)one.z)] = levelArray[((int)one.x), ((int)two.y), k];
@@ -526,16 +526,16 @@ public class LevelGenerator : MonoBehaviour {
 			}
 			// The second corner is always tried as well, even when the first one succeeded, so one
 			// pair can raise two cubes.
-			tmp1 = 0;
-			 tmp = false;
+			rise = 0;
+			 liftable = false;
 			 k = 0;
 			for (int i = (int)one.z - 1; i >= 0; i--) {
-				tmp = levelArray[((int)two.x), ((int)one.y), i] != null && levelArray[((int)two.x), ((int)one.y), i].GetComponent<MovingCube>();
-				if (tmp) {
-					tmp1 = ((int)one.z - i);
+				liftable = levelArray[((int)two.x), ((int)one.y), i] != null && levelArray[((int)two.x), ((int)one.y), i].GetComponent<MovingCube>();
+				if (liftable) {
+					rise = ((int)one.z - i);
 					k = i;
 					if (levelArray[((int)two.x), ((int)one.y), i].GetComponent<MovingCube>().Playeroncube()) {
-                        tmp = false;
+                        liftable = false;
 						foreach (Vector3 pos in markedCubes) {
 							levelArray[((int)pos.x), ((int)pos.y), ((int)pos.z)].GetComponent<Cube>().DefaultColor();
 						}
@@ -546,12 +546,12 @@ public class LevelGenerator : MonoBehaviour {
 				}
 				else if (levelArray[((int)two.x), ((int)one.y), i] != null) break;
 			}
-			if (tmp) {
-				bool tmp3 = true;
+			if (liftable) {
+				bool pathClear = true;
 				if (one.x > two.x) {
 					for (int i = (int)two.x + 1; i < (int)one.x; i++) {
 						if (levelArray[i, (int)one.y, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							break;
 						}
 					}
@@ -559,7 +559,7 @@ public class LevelGenerator : MonoBehaviour {
 				else {
 					for (int i = (int)one.x + 1; i < (int)two.x; i++) {
 						if (levelArray[i, (int)one.y, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							break;
 						}
 					}
@@ -567,7 +567,7 @@ public class LevelGenerator : MonoBehaviour {
 				if (one.y > two.y) {
 					for (int i = (int)two.y + 1; i < (int)one.y; i++) {
 						if (levelArray[(int)two.x, i, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							break;
 						}
 					}
@@ -575,15 +575,15 @@ public class LevelGenerator : MonoBehaviour {
 				else {
 					for (int i = (int)one.y + 1; i < (int)two.y; i++) {
 						if (levelArray[(int)two.x, i, (int)one.z] != null) {
-							tmp3 = false;
+							pathClear = false;
 							break;
 						}
 					}
 				}
-				if (tmp3) {
+				if (pathClear) {
 					if (levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().get_up() != 0) {
-						List<Vector3> tmp2 = levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().getMarked();
-                        justUnmark((int)tmp2[0].x, (int)tmp2[0].z, (int)tmp2[0].y);
+						List<Vector3> previousMarks = levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().getMarked();
+                        justUnmark((int)previousMarks[0].x, (int)previousMarks[0].z, (int)previousMarks[0].y);
                     }
                     levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().addMarked(one);
 					levelArray[((int)one.x), ((int)one.y), ((int)one.z)].GetComponent<Cube>().addHolded(new Vector3(two.x, one.y, one.z));
@@ -601,7 +601,7 @@ public class LevelGenerator : MonoBehaviour {
 							levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().addMarked(new Vector3(two.x, two.y, i));
 						}
 					}
-					levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().MoveUp(tmp1);
+					levelArray[((int)two.x), ((int)one.y), k].GetComponent<MovingCube>().MoveUp(rise);
 					levelArray[((int)two.x), ((int)one.y), ((int)one.z)] = levelArray[((int)two.x), ((int)one.y), k];
 					levelArray[((int)two.x), ((int)one.y), k] = null;
 					found = true;

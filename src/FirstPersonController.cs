@@ -61,8 +61,8 @@ public class FirstPersonController : MonoBehaviour
 
         // Places the player at the saved x, y and z; keys that were never saved read as 0, which
         // puts the player at the origin.
-        Vector3 testpos = new Vector3(PlayerPrefs.GetFloat("x"), PlayerPrefs.GetFloat("y"), PlayerPrefs.GetFloat("z"));
-        setPos(testpos);
+        Vector3 spawnPos = new Vector3(PlayerPrefs.GetFloat("x"), PlayerPrefs.GetFloat("y"), PlayerPrefs.GetFloat("z"));
+        setPos(spawnPos);
     }
 
     void Awake()

@@ -7,18 +7,18 @@ using UnityEngine;
 /// </summary>
 public class Invisible : MonoBehaviour
 {
-    Renderer test;
+    Renderer meshRenderer;
     Collider collider;
     Renderer objectRenderer;
     public float fadeSpeed;
     // Start is called before the first frame update
     void Start()
     {
-        test = this.GetComponent<MeshRenderer>();
+        meshRenderer = this.GetComponent<MeshRenderer>();
         collider = this.GetComponent<MeshCollider>();
         // Both are turned off so the object can neither be seen nor touched until fadeInObject.
         collider.enabled = false;
-        test.enabled = false;
+        meshRenderer.enabled = false;
         objectRenderer = this.gameObject.GetComponent<Renderer>();
         Color objectColor = objectRenderer.material.color;
         float fadeAmount = 0.0f;
@@ -39,7 +39,7 @@ public class Invisible : MonoBehaviour
     public void fadeInObject()
     {
         StartCoroutine(fadeIn());
-        test.enabled = true;
+        meshRenderer.enabled = true;
         collider.enabled = true;
     }
 
@@ -57,7 +57,7 @@ public class Invisible : MonoBehaviour
 
              
         }
-        test.enabled = true;
+        meshRenderer.enabled = true;
             collider.enabled = true;
     }
 }

@@ -134,7 +134,6 @@ public class MovingCube : MonoBehaviour
 
     public void MoveUpInCutscene(float floor,int sec)
     {
-        Vector3 position = cubeTransform.position;
     }
 
     public void MoveUp(int up)

@@ -17,7 +17,7 @@ public class LevelGenerator : MonoBehaviour {
     List<Vector3> invisibleelevator = new List<Vector3>();
 	List<Vector3> invisibleunstable = new List<Vector3>();
 	List<Vector3> invisibleinteract = new List<Vector3>();
-	List<Vector3> invisible = new List<Vector3>();
+	List<Vector3> invisiblemoving = new List<Vector3>();
 	public TextAsset levelText;
 	public Vector3 startPosition;
 
@@ -214,7 +214,7 @@ public class LevelGenerator : MonoBehaviour {
 				movingcubes.Add(levelArray[xPosition, yPosition, zPosition]);
 				break;
 			case 3:
-				invisible.Add(new Vector3(xPosition, yPosition, zPosition));
+				invisiblemoving.Add(new Vector3(xPosition, yPosition, zPosition));
 				levelArray[xPosition, yPosition, zPosition] = null;
 				break;
 			case 4:
@@ -265,7 +265,7 @@ public class LevelGenerator : MonoBehaviour {
     /// hidden cube again and adds it to movingcubes twice.
     /// </summary>
     public void makeVisibleMoving() {
-        foreach (Vector3 pos in invisible) {
+        foreach (Vector3 pos in invisiblemoving) {
             levelArray[((int)pos.x), ((int)pos.y), ((int)pos.z)] = Instantiate(movingPrefab, new Vector3(startPosition.x - pos.x, startPosition.y + pos.z, startPosition.z + pos.y), Quaternion.identity);
             levelArray[((int)pos.x), ((int)pos.y), ((int)pos.z)].GetComponent<MovingCube>().Setup(this, startPosition.x - pos.x, startPosition.y + pos.z, startPosition.z + pos.y, ((int)pos.x), ((int)pos.y), ((int)pos.z),false);
 			movingcubes.Add(levelArray[((int)pos.x), ((int)pos.y), ((int)pos.z)]);
